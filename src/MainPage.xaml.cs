@@ -92,12 +92,11 @@ namespace TreeViewContextMenuBinding
             if ((dataItem is Organization && (dataItem as Organization).Name == "New Department") ||
                 (dataItem is Department && (dataItem as Department).Name == "New Department"))
             {
-                RadTreeViewItem treeViewItem = this.treeViewDepartments.SelectedContainer;
-                // Deferred until the container and its children exist; the last child is taken
-                // because Add appends at the end.
+                RadTreeViewItem treeViewItem = e.PreparedItem;
+                // Deferred until the prepared container is ready to enter edit mode.
                 this.Dispatcher.BeginInvoke(() =>
                 {
-                    treeViewItem.ChildrenOfType<RadTreeViewItem>().Last().IsInEditMode = true;
+                    treeViewItem.IsInEditMode = true;
                 });
             }
         }
