@@ -1,7 +1,6 @@
 namespace TreeViewContextMenuBinding
 {
     using System.Collections;
-    using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
     using Telerik.Windows;
