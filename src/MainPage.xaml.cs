@@ -39,8 +39,7 @@ namespace TreeViewContextMenuBinding
 
         private void OnMenuItemClicked(object sender, RoutedEventArgs args)
         {
-            RadRoutedEventArgs e = args as RadRoutedEventArgs;
-            RadMenuItem radMenuItem = e.OriginalSource as RadMenuItem;
+            RadMenuItem radMenuItem = args.OriginalSource as RadMenuItem;
 
             if (radMenuItem == null)
             {

@@ -14,7 +14,7 @@ public class RoutedEvent
     // A handler hears the event raised on its element or any element below it.
     internal void Raise(UIElement source)
     {
-        RadRoutedEventArgs args = new RadRoutedEventArgs { OriginalSource = source };
+        RoutedEventArgs args = new RoutedEventArgs { OriginalSource = source };
         foreach (UIElement element in source.Up())
         {
             foreach (var handler in this.Handlers.Where(h => h.Element == element).ToList())
@@ -23,10 +23,6 @@ public class RoutedEvent
             }
         }
     }
-}
-
-public class RadRoutedEventArgs : RoutedEventArgs
-{
 }
 
 public static class RoutedEventExtensions
