@@ -90,11 +90,10 @@ namespace TreeViewContextMenuBinding
             if ((dataItem is Organization && (dataItem as Organization).Name == "New Department") ||
                 (dataItem is Department && (dataItem as Department).Name == "New Department"))
             {
-                RadTreeViewItem treeViewItem = e.PreparedItem;
                 // Deferred until the prepared container is ready to enter edit mode.
                 this.Dispatcher.BeginInvoke(() =>
                 {
-                    treeViewItem.IsInEditMode = true;
+                    e.PreparedItem.IsInEditMode = true;
                 });
             }
         }
